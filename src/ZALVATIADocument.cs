@@ -348,6 +348,7 @@ namespace ZALVATIA.Reporting.Shared
         {
             // Deserializza la classe base
             reader.ReadStartElement(this.GetType().Name);
+            reader.MoveToContent();
             // ReadSubtree confines the base reader to the document element, so the header and
             // footer are read with separate subtrees.
             base.ReadXml(reader.ReadSubtree());

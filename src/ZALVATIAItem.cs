@@ -108,7 +108,7 @@ namespace ZALVATIA.Reporting.Shared
             ZALVATIASection NewItem = new ZALVATIASection();
             // Name and Parent are set before the section is added to the list, so the index in the
             // name is taken from the count before the add.
-            NewItem.Name = this.Name + "-Section_" + (this._SubItems.Count - 1);
+            NewItem.Name = this.Name + "-Section_" + this._SubItems.Count;
 
             NewItem.Parent = this;
             this._SubItems.Add(NewItem);
@@ -257,8 +257,7 @@ namespace ZALVATIA.Reporting.Shared
         /// <returns></returns>
         public virtual bool RemoveSubitem(ZALVATIAItem item)
         {
-            bool returnvalue = false;
-            _SubItems.Remove(item);
+            bool returnvalue = _SubItems.Remove(item);
             ZALVATIAItem_Removed(item);
             return returnvalue;
         }

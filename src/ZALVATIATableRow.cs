@@ -11,6 +11,7 @@ namespace ZALVATIA.Reporting.Shared
         }
 		internal ZALVATIATableRow(int Row)
 		{
+            this.Type = eReportingItemTypes.TABLEROW;
             this.Row = Row;
         }
 		internal ZALVATIATableCell addTableCell(int Column)
