@@ -228,11 +228,12 @@ namespace ZALVATIA.Reporting.Shared
         /// </summary>
         public virtual void ImportPage(ZALVATIAPage page, int InsertAt = 0)
         {
-            // The page keeps its existing Name. If another registered item already uses that name,
-            // registration throws after the page has already been attached.
+            // The page keeps its existing Name and goes in at InsertAt among the SubItems. If
+            // another registered item already uses that name, registration throws after the page
+            // has already been attached.
             page.Style.OverflowY = true;
 
-            this.SubItems.Add(page);
+            this.SubItems.Insert(InsertAt, page);
             page.Parent = this;
 
             calculateLayout();

@@ -258,7 +258,8 @@ namespace ZALVATIA.Reporting.Shared
         public virtual bool RemoveSubitem(ZALVATIAItem item)
         {
             bool returnvalue = _SubItems.Remove(item);
-            ZALVATIAItem_Removed(item);
+            if (returnvalue)
+                ZALVATIAItem_Removed(item);
             return returnvalue;
         }
 
@@ -359,8 +360,8 @@ namespace ZALVATIA.Reporting.Shared
 
 
             // _Name is assigned directly so that loading raises no rename notification. An empty
-            // Name element has no child node, and FirstChild then throws.
-            this._Name = Document.DocumentElement.SelectSingleNode("Name").FirstChild.Value;
+            // Name element has no child node, so InnerText reads it as "".
+            this._Name = Document.DocumentElement.SelectSingleNode("Name").InnerText;
             if (Document.DocumentElement.SelectSingleNode("Value").HasChildNodes)
                 this._Value = Document.DocumentElement.SelectSingleNode("Value").FirstChild.Value;
             else

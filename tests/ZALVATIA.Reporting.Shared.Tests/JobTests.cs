@@ -82,6 +82,8 @@ namespace ZALVATIA.Reporting.Shared.Tests
             section.ImportItem(label);
             Assert.Same(section, label.Parent);
             Assert.Same(label, document["Title"]);
+            Assert.False(page.RemoveSubitem(label));
+            Assert.Same(label, document["Title"]);
 
             ZALVATIAItem row = page.AddTable(1, 1).SubItems[0];
             Assert.Equal(eReportingItemTypes.TABLEROW, row.Type);
@@ -95,7 +97,8 @@ namespace ZALVATIA.Reporting.Shared.Tests
             renamed.Name = "Imported";
             document.ImportPage(renamed);
             Assert.Same(renamed, document["Imported"]);
-            Assert.Equal(document.Pages[0].Style.Height, renamed.Style.Height);
+            Assert.Same(renamed, document.Pages[0]);
+            Assert.Equal(document.Pages[1].Style.Height, renamed.Style.Height);
         }
 
         [Fact]
@@ -151,6 +154,14 @@ namespace ZALVATIA.Reporting.Shared.Tests
             Assert.Equal((2, 2, "c", "d"), (table.RowCount, table.ColumnCount, table[1, 0].Value, table[1, 1].Value));
             var image = Assert.IsType<ZALVATIAImage>(loaded["ZALVATIADocument-Page_0-Image_2"]);
             Assert.Equal(bitmap.Size, image.Image.Size);
+
+            var unnamed = new ZALVATIADocument { Name = "" };
+            unnamed.AddPage();
+            stream = unnamed.serialize();
+            stream.Position = 0;
+            loaded = ZALVATIADocument.deserialize(XmlReader.Create(stream));
+            Assert.Equal("", loaded.Name);
+            Assert.Same(loaded.Pages[0], loaded["-Page_0"]);
         }
 
         public class Line
