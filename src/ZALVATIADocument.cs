@@ -378,12 +378,12 @@ namespace ZALVATIA.Reporting.Shared
         {
             // This goes through IXmlSerializable, so the output is whatever WriteXml produces. The
             // stream is returned positioned at its end, so callers must rewind it before reading.
-            XmlSerializer Deserializer = new XmlSerializer(this.GetType());
-            MemoryStream reader = new MemoryStream();
+            XmlSerializer Serializer = new XmlSerializer(this.GetType());
+            MemoryStream stream = new MemoryStream();
 
-            Deserializer.Serialize(reader, this);
+            Serializer.Serialize(stream, this);
 
-            return reader;
+            return stream;
 
         }
 
