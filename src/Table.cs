@@ -70,8 +70,6 @@ namespace ZALVATIA.Reporting.Shared
                 {
                     iTableRow.addTableCell(iCol);
                 }
-
-                iTableRow = null;
             }
         }
 

@@ -299,15 +299,15 @@ namespace ZALVATIA.Reporting.Shared
             this.Style.Width = this.Width;
 
             // Example: width 210 with left and right margins of 10 gives 190.
-            Header.Style.Width = (float)(this.Width - (this.MarginPaperLeft + this.MarginPaperRight));
-            Footer.Style.Width = (float)(this.Width - (this.MarginPaperLeft + this.MarginPaperRight));
+            Header.Style.Width = this.Width - (this.MarginPaperLeft + this.MarginPaperRight);
+            Footer.Style.Width = this.Width - (this.MarginPaperLeft + this.MarginPaperRight);
 
             foreach (ZALVATIAPage iPage in this.Pages)
             {
-                iPage.Style.Width = (float)(this.Width - (this.MarginPaperLeft + this.MarginPaperRight));
+                iPage.Style.Width = this.Width - (this.MarginPaperLeft + this.MarginPaperRight);
                 // Example: height 297 with top and bottom margins of 10 gives 277. The line
                 // further down then subtracts the footer height of 10, giving 267.
-                iPage.Style.Height = (float)(this.Height - (this.MarginPaperTop + this.MarginPaperBottom));
+                iPage.Style.Height = this.Height - (this.MarginPaperTop + this.MarginPaperBottom);
 
                 // The paper margins become padding inside each page. Bottom padding is not set,
                 // because the footer height is taken from the page height instead.

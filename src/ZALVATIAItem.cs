@@ -316,7 +316,6 @@ namespace ZALVATIA.Reporting.Shared
                     (this as ZALVATIAImage).Image.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
 
                     writer.WriteElementString("Image-data", Convert.ToBase64String(ms.ToArray()));
-                    ms = null;
                     break;
                 case "ZALVATIATable":
                     writer.WriteElementString("Rows", $"{(this as ZALVATIATable).RowCount}");
@@ -371,7 +370,6 @@ namespace ZALVATIA.Reporting.Shared
             // The style element is looked up by the style type's name, which is what XmlSerializer
             // writes as the root element for that type.
             this.Style = (ZALVATIAItemStyle)Serializer.Deserialize(XmlReader.Create(new StringReader(Document.DocumentElement.SelectSingleNode(this.Style.GetType().Name).OuterXml)));
-            Serializer = null;
 
             switch (this.GetType().Name)
             {
@@ -385,7 +383,6 @@ namespace ZALVATIA.Reporting.Shared
                     MemoryStream ms = new MemoryStream(Convert.FromBase64String(Document.DocumentElement.SelectSingleNode("Image-data").FirstChild.Value));
 
                     (this as ZALVATIAImage).Image = System.Drawing.Image.FromStream(ms);
-                    ms = null;
                     break;
                 case "ZALVATIATable":
                     (this as ZALVATIATable).RowCount = int.Parse(Document.DocumentElement.SelectSingleNode("Rows").FirstChild.Value);

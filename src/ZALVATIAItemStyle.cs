@@ -347,8 +347,7 @@ namespace ZALVATIA.Reporting.Shared
             // Deep copy made by a JSON round trip. Write-only shorthands such as Border, Margin
             // and Padding have no getter and are not serialized, but the per-side values behind
             // them are.
-            style = System.Text.Json.JsonSerializer.Deserialize<ZALVATIAItemStyle>(System.Text.Json.JsonSerializer.Serialize(style));
-            return style;
+            return JsonSerializer.Deserialize<ZALVATIAItemStyle>(JsonSerializer.Serialize(style));
         }
 
         /// <summary>
