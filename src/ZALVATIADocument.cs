@@ -164,7 +164,6 @@ namespace ZALVATIA.Reporting.Shared
             Header = new ZALVATIAHeader();
             Header.Parent = this;
             Header.Name = "Header";
-            // The footer height of 10 is subtracted from every page height in calculateLayout.
             Header.Style.Height = 10;
             Header.Style.OverflowY = true;
             Header.Style.CssClass = "header";
@@ -172,6 +171,7 @@ namespace ZALVATIA.Reporting.Shared
             Footer = new ZALVATIAFooter();
             Footer.Parent = this;
             Footer.Name = "Footer";
+            // The footer height of 10 is subtracted from every page height in calculateLayout.
             Footer.Style.Height = 10;
             Footer.Style.OverflowY = true;
             Footer.Style.CssClass = "footer";
