@@ -10,7 +10,7 @@ using ZALVATIA.Reporting.Shared.Misc.Interfaces;
 
 namespace ZALVATIA.Reporting.Shared.Tests
 {
-    public class JobTests
+    public class ReportingTests
     {
         [Fact]
         public void LayoutGivesEachPageThePaperLessMarginsAndFooter()
